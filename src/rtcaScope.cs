@@ -14,6 +14,11 @@ namespace uctrlScope
     public partial class rtcaScope : System.Windows.Forms.UserControl
     {
         #region Definitions
+        private switchChanged p, q, r, s;
+        private buttonPushed u, v, w, x, y;
+        private comboSelectionMade z, ab, ac;
+        private chkBoxChanged ad, ae;
+
         public event switchChanged scope_measurement_switched
         {
             add { p += value; }
@@ -87,7 +92,51 @@ namespace uctrlScope
 
         #endregion
 
+        #region Variables
+        // Set by the host before getNoiseFloor and measureWF.
+        public double[] dataCh1;
+        public double[] dataCh2;
+        public cIts objIts = new cIts();
+        public int filterParm;
+        public int dmeCh;
+        public bool dmeFreqNegative;
+        public double[] undersampledFrqDev = new double[1];
+
+        // Results for the host to read.
+        public PulseData[] pulseDataArray = Enumerable.Range(0, 16).Select(i => new PulseData()).ToArray();
+        public PulseData selectedPulseData = new PulseData();
+        public bool atcrbsReplyIntegrity;
+        public double noiseFloor1, noiseFloor2;
+        public double noiseAmplitude1, noiseAmplitude2;
+        public double lowThreshold1, lowThreshold2;
+        public int[] SPRpositions = new int[114];
+        public int[] SPRwidths = new int[114];
+        public double emaFreq;
+
+        // Pulses per selection (ePulseMeasurement): ATCRBS reply 16, Mode S reply preamble 4,
+        // ATCRBS interrogation 5, Mode S interrogation 3, DME 2; 30 is never read.
+        private static int[] pulseCnts = new int[] { 16, 16, 16, 16, 16, 16, 16, 16, 16, 16, 16, 16, 16, 16,
+            4, 4, 4, 4, 5, 5, 5, 5, 5, 3, 3, 3, 3, 3, 3, 16, 0, 2, 2, 2, 2, 16 };
+        // Samples analysed per selection, 10 ns each.
+        private static int[] maxLengths = Enumerable.Repeat(4000, 36).ToArray();
+        private int span;
+        private int spanNormal = 5;
+        private int spanDme = 50;
+        private double minSignal2NoiseRatio = 10;
+        private int gblPosRef;
+        private double gblEmaK = 1;
+        private int prev_dmeCh;
+        private Random gblRmd = new Random();
+        #endregion
+
         #region Private Methods
+        // Where the line through samples i1 and i2 meets level, in tenths of a sample.
+        private int interpolate(double[] data, int i1, int i2, double level)
+        {
+            double slope = data[i2] - data[i1];
+            double frac = (slope == 0) ? 0 : (level - data[i1]) / slope;
+            return (int)Math.Round((i1 + frac * (i2 - i1)) * 10);
+        }
         private void pulseNaming(int lastIdx, int selIdx)
         {
             // Selection 30 is the error generator mode, so there are no pulses to name and
@@ -235,7 +284,7 @@ namespace uctrlScope
                     break;
             }
         }
-        private void getNoiseFloor()
+        public void getNoiseFloor()
         {
             // Find Noise-floor-level, 
             // determine lowThreshold1 spanning all data points.
@@ -318,7 +367,7 @@ namespace uctrlScope
             vdB = ((20.0 * Math.Log10(sqrAmplitude)) + pw0dB);
             return vdB;
         }
-        private double[] dmeGenerator(bool isX, double pw0dB, double StoN_dB)
+        public double[] dmeGenerator(bool isX, double pw0dB, double StoN_dB)
         {
             double[] tempGaussian = new double[4000];
             int i = 0;
@@ -700,7 +749,7 @@ namespace uctrlScope
 
         }
 
-        private bool measureWF(int selIdx) // Waveform measurement according times & amplitudes from filter modules
+        public bool measureWF(int selIdx) // Waveform measurement according times & amplitudes from filter modules
         {
             bool succPM = true;
             int lastIdx = 0;
