@@ -13,6 +13,14 @@ namespace uctrlScope
 {
     public partial class rtcaScope : System.Windows.Forms.UserControl
     {
+        public rtcaScope()
+        {
+            InitializeComponent();
+            cboSrcCh1.Items.AddRange(Enum.GetNames(typeof(eSourcesChannel)));
+            cboSrcCh2.Items.AddRange(Enum.GetNames(typeof(eSourcesChannel)));
+            cboTrigSrc.Items.AddRange(Enum.GetNames(typeof(eTriggerSources)));
+        }
+
         #region Definitions
         private switchChanged p, q, r, s;
         private buttonPushed u, v, w, x, y;
@@ -90,6 +98,65 @@ namespace uctrlScope
             remove { ae -= value; }
         }
 
+        #endregion
+
+        #region Control Events
+        private void swScopeMeas_StateChanged(object sender, ActionEventArgs e)
+        {
+            if (p != null) p(sender, e);
+        }
+        private void swNormSingle_StateChanged(object sender, ActionEventArgs e)
+        {
+            if (q != null) q(sender, e);
+        }
+        private void swRiseFall_StateChanged(object sender, ActionEventArgs e)
+        {
+            if (r != null) r(sender, e);
+        }
+        private void swTopBottom_StateChanged(object sender, ActionEventArgs e)
+        {
+            if (s != null) s(sender, e);
+        }
+        private void btnSingleShot_Click(object sender, EventArgs e)
+        {
+            if (u != null) u();
+        }
+        private void btnSaveWF1_Click(object sender, EventArgs e)
+        {
+            if (v != null) v();
+        }
+        private void btnSaveWF2_Click(object sender, EventArgs e)
+        {
+            if (w != null) w();
+        }
+        private void btnDelWF_Click(object sender, EventArgs e)
+        {
+            if (x != null) x();
+        }
+        private void numBlkCnt_ValueChanged(object sender, EventArgs e)
+        {
+            if (y != null) y();
+        }
+        private void cboSrcCh1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (z != null) z(sender, e);
+        }
+        private void cboSrcCh2_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (ab != null) ab(sender, e);
+        }
+        private void cboTrigSrc_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (ac != null) ac(sender, e);
+        }
+        private void chkCh1_CheckedChanged(object sender, EventArgs e)
+        {
+            if (ad != null) ad(sender, e);
+        }
+        private void chkCh2_CheckedChanged(object sender, EventArgs e)
+        {
+            if (ae != null) ae(sender, e);
+        }
         #endregion
 
         #region Variables
