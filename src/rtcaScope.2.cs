@@ -342,8 +342,6 @@ namespace uctrlScope
             public long fallSum = 0;
             /// <summary>
             /// Clears values, sample windows and extremes and re-arms every first-sample flag.
-            /// riseSamples, fallSamples and their sums are not cleared here, so their old samples
-            /// stay in the next average.
             /// </summary>
             public void clean(int pIdx)
             {
@@ -372,7 +370,11 @@ namespace uctrlScope
                 this.widthSum = 0;
 
                 this.riseT = 0;
+                this.riseSamples.Clear();
+                this.riseSum = 0;
                 this.fallT = 0;
+                this.fallSamples.Clear();
+                this.fallSum = 0;
                 this.name = pulseNames[this.pulseIdx];
                 this.freq = 0;
                 this.freqSamples.Clear();

@@ -3,6 +3,9 @@ using System.Linq;
 using uctrlScope;
 using Xunit;
 
+// Windows Forms under Mono is not safe to use from several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace uctrlScope.Tests
 {
     public class MeasureTests
