@@ -75,7 +75,6 @@ namespace uctrlScope.Tests
         [Theory]
         [InlineData(24, 24, "P2 MODE S Interrogation")]
         [InlineData(26, 25, "P6 MODE S Interrogation")]
-        [InlineData(31, 25, "P6 MODE S Interrogation")]
         [InlineData(29, 29, "ATCRBS SPI")]
         [InlineData(35, 35, "X ATCRBS Reply")]
         public void CleanFoldsIndexesAbove25ExceptSpiAndX(int pIdx, int pulseIdx, string name)

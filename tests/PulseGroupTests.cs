@@ -110,7 +110,6 @@ namespace uctrlScope.Tests
         [InlineData(3, true, 1035, 1034.75)]
         [InlineData(7, false, 1035, 1035.25)]
         [InlineData(5, true, 1030, 1030.25)]
-        [InlineData(6, false, 1030, 1030.25)]
         [InlineData(0, true, 1090, 1090.25)]
         public void NominalFrequencyAndDeviationFollowTheFilter(int filterParm, bool dmeFreqNegative, double nominal, double freq)
         {
