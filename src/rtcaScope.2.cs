@@ -345,10 +345,10 @@ namespace uctrlScope
             /// </summary>
             public void clean(int pIdx)
             {
-                // Indexes above 25 collapse to 25 so every P6 entry shares one name, but 29 (SPI)
-                // and 35 (X reply) keep their own. Example: 27 becomes 25, 29 stays 29. Any index
-                // past 35 or below 0 throws at the name lookup further down.
-                pulseIdx = ((pIdx > 25) && (pIdx != 29) && (pIdx != 35)) ? 25 : pIdx;
+                // Indexes 26 to 28 collapse to 25 so every P6 entry shares one name; the others
+                // keep their own. Example: 27 becomes 25, 29 stays 29. Any index past 35 or below 0
+                // throws at the name lookup further down.
+                pulseIdx = ((pIdx > 25) && (pIdx < 29)) ? 25 : pIdx;
 
                 this.powerF = 0;
                 this.powerFSamples.Clear();

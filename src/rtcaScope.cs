@@ -724,6 +724,7 @@ namespace uctrlScope
                 int dcnt = 0;
                 int tmp0 = 0, tmp1 = 0;
                 Array.Clear(SPRpositions, 0, SPRpositions.Length);
+                Array.Clear(SPRwidths, 0, SPRwidths.Length);
 
                 // Approximate index : 1/10 rounded
                 i10nC = SPRpositions[0] = ((falling6dB + 5) / 10) + 125;
@@ -767,7 +768,7 @@ namespace uctrlScope
                     for (dcnt = 0; dcnt <= 25; dcnt++)
                     {
                         // A slot is kept only if the level falls 1.2 dB under the mean power
-                        // inside its 25-sample window. Otherwise it is zeroed and gets no width.
+                        // inside its 25-sample window. Otherwise it is zeroed and its width stays 0.
                         if ((dataCh1[apxPosIdx + dcnt] < (powerRF - 1.2)))
                         {
                             if (SPRpositions[dflag] == 0) SPRpositions[dflag] = apxPosIdx + dcnt;
@@ -788,7 +789,7 @@ namespace uctrlScope
                         spr = SPRpositions[dflag];
                         if (spr != 0)
                         {
-                            cvtdB = (pd.powerF * (1 - (SPRpositions[dflag] / (25 * loopStop)))) + (pd.powerR * (SPRpositions[dflag] / (25 * loopStop))) - 2;
+                            cvtdB = (pd.powerF * (1 - (SPRpositions[dflag] / (25.0 * loopStop)))) + (pd.powerR * (SPRpositions[dflag] / (25.0 * loopStop))) - 2;
                             for (dcnt = 0; dcnt <= 25; dcnt++)
                             {
                                 if ((tmp0 == 0) && (dataCh1[spr + dcnt] > cvtdB))

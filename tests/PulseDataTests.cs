@@ -76,8 +76,8 @@ namespace uctrlScope.Tests
         [InlineData(24, 24, "P2 MODE S Interrogation")]
         [InlineData(26, 25, "P6 MODE S Interrogation")]
         [InlineData(29, 29, "ATCRBS SPI")]
-        [InlineData(35, 35, "X ATCRBS Reply")]
-        public void CleanFoldsIndexesAbove25ExceptSpiAndX(int pIdx, int pulseIdx, string name)
+        [InlineData(31, 31, "DME X P1")]
+        public void CleanFoldsIndexes26To28IntoP6(int pIdx, int pulseIdx, string name)
         {
             rtcaScope.PulseData pd = reading(10);
             pd.freq = 1030;

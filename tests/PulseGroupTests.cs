@@ -91,6 +91,26 @@ namespace uctrlScope.Tests
             Assert.True(scope.SPRwidths[0] > 0);
         }
 
+        [Fact]
+        public void LaterSprSlotOfADroopingP6IsMeasuredAtTheLevelBlendedTowardPowerR()
+        {
+            rtcaScope scope = new rtcaScope();
+            // P1, P2 and a P6 that droops 8 dB, with phase reversals at samples 875 and 1400.
+            double[] data = trace(-6000, 800, -4000, 800, -2500, 16250);
+            for (int i = 750; i < 2375; i++) data[i] -= 8.0 * (i - 750) / 1625;
+            foreach (int dip in new[] { 875, 1400 })
+                for (int i = -7; i <= 7; i++) data[dip + i] -= 8 - Math.Abs(i);
+
+            measure(scope, E.P6MS_1030, data);
+
+            // Slots start 25 samples apart from 50 after SPR 0; the dip at 1400 is the 20th. At
+            // 1399 / 1425 of the way from powerF (-0.3) to powerR (-7.7), less 2 dB, it is 3.3
+            // samples wide; it never climbs back to powerF - 2.
+            Assert.Equal(874, scope.SPRpositions[0]);
+            Assert.Equal(1399, scope.SPRpositions[20]);
+            Assert.InRange(scope.SPRwidths[20], 30, 36);
+        }
+
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
