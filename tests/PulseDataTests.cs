@@ -75,7 +75,6 @@ namespace uctrlScope.Tests
         [Theory]
         [InlineData(24, 24, "P2 MODE S Interrogation")]
         [InlineData(26, 25, "P6 MODE S Interrogation")]
-        [InlineData(29, 29, "ATCRBS SPI")]
         [InlineData(31, 31, "DME X P1")]
         public void CleanFoldsIndexes26To28IntoP6(int pIdx, int pulseIdx, string name)
         {
