@@ -22,80 +22,80 @@ namespace uctrlScope
         }
 
         #region Definitions
-        private switchChanged p, q, r, s;
-        private buttonPushed u, v, w, x, y;
-        private comboSelectionMade z, ab, ac;
-        private chkBoxChanged ad, ae;
+        private switchChanged scopeMeasurementSwitchedHandler, normalSingleSwitchedHandler, risingFallingSwitchedHandler, topBottomSwitchedHandler;
+        private buttonPushed singleShotHandler, saveWF1Handler, saveWF2Handler, delWFHandler, blkCntChangedHandler;
+        private comboSelectionMade sourceSelectedCh1Handler, sourceSelectedCh2Handler, sourceSelectedTrigHandler;
+        private chkBoxChanged enabledCh1Handler, enabledCh2Handler;
 
         public event switchChanged scope_measurement_switched
         {
-            add { p += value; }
-            remove { p -= value; }
+            add { scopeMeasurementSwitchedHandler += value; }
+            remove { scopeMeasurementSwitchedHandler -= value; }
         }
         public event switchChanged normal_single_switched
         {
-            add { q += value; }
-            remove { q -= value; }
+            add { normalSingleSwitchedHandler += value; }
+            remove { normalSingleSwitchedHandler -= value; }
         }
         public event switchChanged rising_falling_switched
         {
-            add { r += value; }
-            remove { r -= value; }
+            add { risingFallingSwitchedHandler += value; }
+            remove { risingFallingSwitchedHandler -= value; }
         }
         public event switchChanged Top_Bottom_switched
         {
-            add { s += value; }
-            remove { s -= value; }
+            add { topBottomSwitchedHandler += value; }
+            remove { topBottomSwitchedHandler -= value; }
         }
         public event buttonPushed single_shot
         {
-            add { u += value; }
-            remove { u -= value; }
+            add { singleShotHandler += value; }
+            remove { singleShotHandler -= value; }
         }
         public event buttonPushed saveWF1
         {
-            add { v += value; }
-            remove { v -= value; }
+            add { saveWF1Handler += value; }
+            remove { saveWF1Handler -= value; }
         }
         public event buttonPushed saveWF2
         {
-            add { w += value; }
-            remove { w -= value; }
+            add { saveWF2Handler += value; }
+            remove { saveWF2Handler -= value; }
         }
         public event buttonPushed delWF
         {
-            add { x += value; }
-            remove { x -= value; }
+            add { delWFHandler += value; }
+            remove { delWFHandler -= value; }
         }
         public event buttonPushed blkCntChanged
         {
-            add { y += value; }
-            remove { y -= value; }
+            add { blkCntChangedHandler += value; }
+            remove { blkCntChangedHandler -= value; }
         }
         public event comboSelectionMade sourceSelectedCh1
         {
-            add { z += value; }
-            remove { z -= value; }
+            add { sourceSelectedCh1Handler += value; }
+            remove { sourceSelectedCh1Handler -= value; }
         }
         public event comboSelectionMade sourceSelectedCh2
         {
-            add { ab += value; }
-            remove { ab -= value; }
+            add { sourceSelectedCh2Handler += value; }
+            remove { sourceSelectedCh2Handler -= value; }
         }
         public event comboSelectionMade sourceSelectedTrig
         {
-            add { ac += value; }
-            remove { ac -= value; }
+            add { sourceSelectedTrigHandler += value; }
+            remove { sourceSelectedTrigHandler -= value; }
         }
         public event chkBoxChanged enabledCh1
         {
-            add { ad += value; }
-            remove { ad -= value; }
+            add { enabledCh1Handler += value; }
+            remove { enabledCh1Handler -= value; }
         }
         public event chkBoxChanged enabledCh2
         {
-            add { ae += value; }
-            remove { ae -= value; }
+            add { enabledCh2Handler += value; }
+            remove { enabledCh2Handler -= value; }
         }
 
         #endregion
@@ -103,59 +103,59 @@ namespace uctrlScope
         #region Control Events
         private void swScopeMeas_StateChanged(object sender, ActionEventArgs e)
         {
-            if (p != null) p(sender, e);
+            if (scopeMeasurementSwitchedHandler != null) scopeMeasurementSwitchedHandler(sender, e);
         }
         private void swNormSingle_StateChanged(object sender, ActionEventArgs e)
         {
-            if (q != null) q(sender, e);
+            if (normalSingleSwitchedHandler != null) normalSingleSwitchedHandler(sender, e);
         }
         private void swRiseFall_StateChanged(object sender, ActionEventArgs e)
         {
-            if (r != null) r(sender, e);
+            if (risingFallingSwitchedHandler != null) risingFallingSwitchedHandler(sender, e);
         }
         private void swTopBottom_StateChanged(object sender, ActionEventArgs e)
         {
-            if (s != null) s(sender, e);
+            if (topBottomSwitchedHandler != null) topBottomSwitchedHandler(sender, e);
         }
         private void btnSingleShot_Click(object sender, EventArgs e)
         {
-            if (u != null) u();
+            if (singleShotHandler != null) singleShotHandler();
         }
         private void btnSaveWF1_Click(object sender, EventArgs e)
         {
-            if (v != null) v();
+            if (saveWF1Handler != null) saveWF1Handler();
         }
         private void btnSaveWF2_Click(object sender, EventArgs e)
         {
-            if (w != null) w();
+            if (saveWF2Handler != null) saveWF2Handler();
         }
         private void btnDelWF_Click(object sender, EventArgs e)
         {
-            if (x != null) x();
+            if (delWFHandler != null) delWFHandler();
         }
         private void numBlkCnt_ValueChanged(object sender, EventArgs e)
         {
-            if (y != null) y();
+            if (blkCntChangedHandler != null) blkCntChangedHandler();
         }
         private void cboSrcCh1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (z != null) z(sender, e);
+            if (sourceSelectedCh1Handler != null) sourceSelectedCh1Handler(sender, e);
         }
         private void cboSrcCh2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (ab != null) ab(sender, e);
+            if (sourceSelectedCh2Handler != null) sourceSelectedCh2Handler(sender, e);
         }
         private void cboTrigSrc_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (ac != null) ac(sender, e);
+            if (sourceSelectedTrigHandler != null) sourceSelectedTrigHandler(sender, e);
         }
         private void chkCh1_CheckedChanged(object sender, EventArgs e)
         {
-            if (ad != null) ad(sender, e);
+            if (enabledCh1Handler != null) enabledCh1Handler(sender, e);
         }
         private void chkCh2_CheckedChanged(object sender, EventArgs e)
         {
-            if (ae != null) ae(sender, e);
+            if (enabledCh2Handler != null) enabledCh2Handler(sender, e);
         }
         #endregion
 
