@@ -579,16 +579,16 @@ namespace uctrlScope
             int rising0dB;
             int falling0dB;
 
-            int budle;   // Distance from center
+            int bundle;   // Distance from center
             int rBundle;  // rising pulse center
             int fBundle;   // falling pulse center
             // For P6 the power is read at two points offset from the centre. The offset is 750
             // when the level 1000 samples later is more than 4 dB lower, and 1450 otherwise.
             if (isP6) // 측정된 Rising에서 P6 십의자리 보정.
             {
-                budle = plsData[centerPos] - plsData[centerPos + 1000] > 4.0 ? 750 : 1450;
-                rBundle = centerPos + budle;
-                fBundle = centerPos - budle;
+                bundle = plsData[centerPos] - plsData[centerPos + 1000] > 4.0 ? 750 : 1450;
+                rBundle = centerPos + bundle;
+                fBundle = centerPos - bundle;
                 // The function returns before fBundle - span could index below the start of the
                 // data; pd then keeps its earlier values.
                 if (fBundle < 350) return; // Handling index overflow
@@ -596,7 +596,7 @@ namespace uctrlScope
             else
             {
                 rBundle = fBundle = centerPos;
-                budle = 0;
+                bundle = 0;
             }
 
             double sum = 0;
@@ -718,16 +718,16 @@ namespace uctrlScope
             {
                 double powerRF = (pd.powerR + pd.powerF) / 2;
                 int apxPosIdx;  // Positive half approximate index
-                int i10nC = 0;
+                int spr0Pos = 0;
                 int spr;
-                int dflag = 1; // for SPR data points
+                int sprIdx = 1; // for SPR data points
                 int dcnt = 0;
-                int tmp0 = 0, tmp1 = 0;
+                int upperEdge = 0, lowerEdge = 0;
                 Array.Clear(SPRpositions, 0, SPRpositions.Length);
                 Array.Clear(SPRwidths, 0, SPRwidths.Length);
 
                 // Approximate index : 1/10 rounded
-                i10nC = SPRpositions[0] = ((falling6dB + 5) / 10) + 125;
+                spr0Pos = SPRpositions[0] = ((falling6dB + 5) / 10) + 125;
                 // Find SPR 0
                 apxPosIdx = (falling10dB / 10) + 50;
                 // The search starts 50 samples past the -1 dB point and stops at the first dip 2
@@ -736,7 +736,7 @@ namespace uctrlScope
                 {
                     if ((dataCh1[apxPosIdx] < (powerRF - 2)))
                     {
-                        SPRpositions[0] = i10nC = apxPosIdx - 1;
+                        SPRpositions[0] = spr0Pos = apxPosIdx - 1;
                         if (dataCh1[apxPosIdx] < dataCh1[apxPosIdx + 1])
                             break;
                     }
@@ -747,23 +747,23 @@ namespace uctrlScope
                 // within 25 samples.
                 for (dcnt = 0; dcnt <= 25; dcnt++)
                 {
-                    if ((tmp0 == 0) && (dataCh1[spr + dcnt] > cvtdB))
+                    if ((upperEdge == 0) && (dataCh1[spr + dcnt] > cvtdB))
                     {
-                        tmp0 = interpolate(dataCh1, (spr + dcnt - 1), (spr + dcnt), cvtdB);
+                        upperEdge = interpolate(dataCh1, (spr + dcnt - 1), (spr + dcnt), cvtdB);
                     }
-                    if ((tmp1 == 0) && (dataCh1[spr - dcnt] > cvtdB))
+                    if ((lowerEdge == 0) && (dataCh1[spr - dcnt] > cvtdB))
                     {
-                        tmp1 = interpolate(dataCh1, (spr - dcnt + 1), (spr - dcnt), cvtdB);
+                        lowerEdge = interpolate(dataCh1, (spr - dcnt + 1), (spr - dcnt), cvtdB);
                     }
-                    if (tmp0 * tmp1 != 0) break;
+                    if (upperEdge * lowerEdge != 0) break;
                 }
-                SPRwidths[0] = tmp0 - tmp1;   // 3,6 SPR width
+                SPRwidths[0] = upperEdge - lowerEdge;   // 3,6 SPR width
 
                 // Later SPR slots are 25 samples apart: 114 slots at the wider bundle and 57
                 // otherwise.
-                int loopStop = budle > 800 ? 114 : 57;
-                apxPosIdx = i10nC + 50;
-                for (; dflag < loopStop; dflag++)
+                int loopStop = bundle > 800 ? 114 : 57;
+                apxPosIdx = spr0Pos + 50;
+                for (; sprIdx < loopStop; sprIdx++)
                 {
                     for (dcnt = 0; dcnt <= 25; dcnt++)
                     {
@@ -771,38 +771,38 @@ namespace uctrlScope
                         // inside its 25-sample window. Otherwise it is zeroed and its width stays 0.
                         if ((dataCh1[apxPosIdx + dcnt] < (powerRF - 1.2)))
                         {
-                            if (SPRpositions[dflag] == 0) SPRpositions[dflag] = apxPosIdx + dcnt;
+                            if (SPRpositions[sprIdx] == 0) SPRpositions[sprIdx] = apxPosIdx + dcnt;
                             if (dataCh1[apxPosIdx + dcnt] < dataCh1[apxPosIdx + dcnt + 1])
                                 break;
                         }
                         else
                         {
-                            SPRpositions[dflag] = 0;
+                            SPRpositions[sprIdx] = 0;
                             break;
                         }
                     }
                     // 에러가 하나 있어도 계산 멈추지 않게 처리 (심각한 에러).
                     try
                     {
-                        tmp0 = 0;
-                        tmp1 = 0;
-                        spr = SPRpositions[dflag];
+                        upperEdge = 0;
+                        lowerEdge = 0;
+                        spr = SPRpositions[sprIdx];
                         if (spr != 0)
                         {
-                            cvtdB = (pd.powerF * (1 - (SPRpositions[dflag] / (25.0 * loopStop)))) + (pd.powerR * (SPRpositions[dflag] / (25.0 * loopStop))) - 2;
+                            cvtdB = (pd.powerF * (1 - (SPRpositions[sprIdx] / (25.0 * loopStop)))) + (pd.powerR * (SPRpositions[sprIdx] / (25.0 * loopStop))) - 2;
                             for (dcnt = 0; dcnt <= 25; dcnt++)
                             {
-                                if ((tmp0 == 0) && (dataCh1[spr + dcnt] > cvtdB))
+                                if ((upperEdge == 0) && (dataCh1[spr + dcnt] > cvtdB))
                                 {
-                                    tmp0 = interpolate(dataCh1, (spr + dcnt - 1), (spr + dcnt), cvtdB);
+                                    upperEdge = interpolate(dataCh1, (spr + dcnt - 1), (spr + dcnt), cvtdB);
                                 }
-                                if ((tmp1 == 0) && (dataCh1[spr - dcnt] > cvtdB))
+                                if ((lowerEdge == 0) && (dataCh1[spr - dcnt] > cvtdB))
                                 {
-                                    tmp1 = interpolate(dataCh1, (spr - dcnt + 1), (spr - dcnt), cvtdB);
+                                    lowerEdge = interpolate(dataCh1, (spr - dcnt + 1), (spr - dcnt), cvtdB);
                                 }
-                                if (tmp0 * tmp1 != 0) break;
+                                if (upperEdge * lowerEdge != 0) break;
                             }
-                            SPRwidths[dflag] = tmp0 - tmp1;   // 25 * 3 SPR width
+                            SPRwidths[sprIdx] = upperEdge - lowerEdge;   // 25 * 3 SPR width
                         }
                     }
                     catch (Exception e)
