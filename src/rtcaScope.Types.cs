@@ -403,8 +403,6 @@ namespace uctrlScope
             /// </summary>
             public bool Update(PulseData pd, bool freqready)
             {
-                bool eVal = true;
-
                 if (this.avgOnPwr)
                 {
                     // A zero first reading does not consume the reset, so it goes into the running
@@ -502,17 +500,14 @@ namespace uctrlScope
                     this.fallT = pd.fallT;
                 }
 
-                if (eVal == true)
-                {
-                    // freqready gates only the frequency extremes; power, position and width
-                    // extremes update on every call.
-                    this.updateMaxMin(freqready);
-                }
+                // freqready gates only the frequency extremes; power, position and width
+                // extremes update on every call.
+                this.updateMaxMin(freqready);
                 if (this.resetParam == true)
                 {
                     this.resetParam = false;
                 }
-                return eVal;
+                return true;
             }
 
             /// <summary>

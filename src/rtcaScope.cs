@@ -355,10 +355,10 @@ namespace uctrlScope
         {
             // Find Noise-floor-level, 
             // determine lowThreshold1 spanning all data points.
-            double noiseMax1 = (double)(-10000);
-            double noiseMin1 = (double)10000;
-            double noiseMax2 = (double)(-10000);
-            double noiseMin2 = (double)10000;
+            double noiseMax1 = -10000;
+            double noiseMin1 = 10000;
+            double noiseMax2 = -10000;
+            double noiseMin2 = 10000;
             List<double> dataNL1 = new List<double>();
             // Every tenth of the first 2000 samples is used, which gives 200 noise points per
             // channel.
@@ -381,12 +381,10 @@ namespace uctrlScope
             }
             double avg1 = 0;
             double avg2 = 0;
-            double x, y;
             int nlCnt1 = 0;
             int nlCnt2 = 0;
-            foreach (double dbl in dataNL1)
+            foreach (double x in dataNL1)
             {
-                x = (double)dbl;
                 // Only points within 5 of the minimum count as noise. The minimum always passes
                 // this test, so nlCnt is at least 1 and the division below never divides by zero.
                 if (x < noiseMin1 + 5)
@@ -396,12 +394,11 @@ namespace uctrlScope
                     nlCnt1++;
                 }
             }
-            foreach (double dbl in dataNL2)
+            foreach (double y in dataNL2)
             {
-                y = (double)dbl;
                 if (y < noiseMin2 + 5)
                 {
-                    avg2 += (double)y;
+                    avg2 += y;
                     if (y > noiseMax2) noiseMax2 = y; // Find max
                     nlCnt2++;
                 }
@@ -420,7 +417,7 @@ namespace uctrlScope
             double sqrAmplitude;
             // This turns S/N in dB into a linear ratio. 40 dB gives SoN = 0.01.
             double SoN = Math.Pow(10.0, -(StoN_dB / 20.0));
-            double noiseBySNR = gblRmd.NextDouble() * SoN, vdB;
+            double noiseBySNR = gblRmd.NextDouble() * SoN;
 
             exponential = (t - t0) / tau;
             sqrAmplitude = Math.Exp(-(exponential * exponential));
@@ -431,8 +428,7 @@ namespace uctrlScope
             // gives at most about +0.086 dB.
             sqrAmplitude += noiseBySNR;
             // The result is in dB, offset by pw0dB.
-            vdB = ((20.0 * Math.Log10(sqrAmplitude)) + pw0dB);
-            return vdB;
+            return (20.0 * Math.Log10(sqrAmplitude)) + pw0dB;
         }
         public double[] dmeGenerator(bool isX, double pw0dB, double StoN_dB)
         {
@@ -464,7 +460,6 @@ namespace uctrlScope
         {
             risingEdges = new List<int>();
             fallingEdges = new List<int>();
-            List<double> spfEdges = new List<double>();
             double peakNominal = -1000;
             double[] derivativeData = new double[data.Length];
             double[] dd2 = new double[data.Length];  // 2 nd derivative of raw data
@@ -805,9 +800,8 @@ namespace uctrlScope
                             SPRwidths[sprIdx] = upperEdge - lowerEdge;   // 25 * 3 SPR width
                         }
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
-                        string str = e.Message;
                     }
 
                     // The window advances by a fixed 25 samples, whatever position was found.
@@ -819,7 +813,6 @@ namespace uctrlScope
 
         public bool measureWF(int selIdx) // Waveform measurement according times & amplitudes from filter modules
         {
-            bool succPM = true;
             int lastIdx = 0;
             try
             {
@@ -846,9 +839,8 @@ namespace uctrlScope
                 if (lastIdx < 0) lastIdx = 0;
                 for (; i2 >= lastIdx; i2--)
                 {
-                    int offset = centerPositions[i2 - lastIdx];
                     // Only the third pulse of a three-pulse group is measured as P6.
-                    measurePulse(offset, rawData, ref pulseDataArray[i2], (i2 == 2 && pCnt == 3) ? true : false);
+                    measurePulse(centerPositions[i2 - lastIdx], rawData, ref pulseDataArray[i2], i2 == 2 && pCnt == 3);
                 }
                 double nominal = 1090;
                 switch (filterParm)
@@ -912,11 +904,10 @@ namespace uctrlScope
             }
             catch
             {
-                succPM = false;
                 // The pulses are still named after a failure, so the partly measured data gets
                 // labels and sync-relative positions.
                 pulseNaming(lastIdx, selIdx);
-                return succPM;
+                return false;
             }
         }
     }
