@@ -15,9 +15,9 @@ namespace uctrlScope.Tests
             double[] data = Enumerable.Repeat(-24.0, 4000).ToArray();
             for (int k = 0; k < startWidthNs.Length; k += 2)
             {
-                int a = 1000 + startWidthNs[k] / 10, b = a + startWidthNs[k + 1] / 10;
-                for (int i = a; i < b; i++)
-                    data[i] = -24 + 24 * Math.Min(Math.Min(i - a, b - 1 - i) / 5.0, 1.0);
+                int start = 1000 + startWidthNs[k] / 10, end = start + startWidthNs[k + 1] / 10;
+                for (int i = start; i < end; i++)
+                    data[i] = -24 + 24 * Math.Min(Math.Min(i - start, end - 1 - i) / 5.0, 1.0);
             }
             return data;
         }
